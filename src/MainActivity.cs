@@ -531,7 +531,7 @@ namespace RankingCalculator
 
 							// classificationKey is the upper bound of the matched class, so this
 							// shows its label, for example 300 on the men table gives 310, shown
-							// as N3.
+							// as R1.
 							rankResult.Text = rankUtil.GetClassification (classificationKey, _currentRange);
 
 							// There is the potential to get a negative return

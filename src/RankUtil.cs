@@ -77,25 +77,26 @@ namespace RankingCalculator
 		{
 
 			Java.IO.File dir = context.GetDir(FILE_PATH, FileCreationMode.Private);
+			Java.IO.FileOutputStream fileOutput = null;
 
 			try
 			{
 				_rankingDataFile = new Java.IO.File(dir, FILE_RANKING_DATA);
 
-				Java.IO.FileOutputStream fileOutput = new Java.IO.FileOutputStream(_rankingDataFile);
+				fileOutput = new Java.IO.FileOutputStream(_rankingDataFile);
 				byte[] bytes = new byte[rankingData.Length];
 				for (int i = 0; i < rankingData.Length; i++)
 				{
-					// Convert.ToByte throws for a character above 255; the empty catch then leaves
-					// the file unwritten or partly written.
+					// Convert.ToByte throws for a character above 255; the error reaches the
+					// caller and the stream is still closed.
 					bytes[i] = Convert.ToByte(rankingData[i]);
 				}
 
 				fileOutput.Write(bytes, 0, bytes.Length);
-				fileOutput.Close();
 
-			} catch
+			} finally
 			{
+				fileOutput?.Close();
 			}
 		}
 
@@ -109,11 +110,12 @@ namespace RankingCalculator
 		{
 
 			Java.IO.File dir = context.GetDir(FILE_PATH, FileCreationMode.Private);
+			Java.IO.FileOutputStream fileOutput = null;
 
 			try
 			{
 				_rankingRangeFile = new Java.IO.File(dir, FILE_RANKING_RANGE);
-				Java.IO.FileOutputStream fileOutput = new Java.IO.FileOutputStream(_rankingRangeFile);
+				fileOutput = new Java.IO.FileOutputStream(_rankingRangeFile);
 
 				byte[] bytes = new byte[rankingRange.Length];
 				for (int i = 0; i < rankingRange.Length; i++)
@@ -122,11 +124,10 @@ namespace RankingCalculator
 				}
 
 				fileOutput.Write(bytes, 0, bytes.Length);
-				fileOutput.Close();
 
-			} catch
+			} finally
 			{
-			
+				fileOutput?.Close();
 			}
 		}
 
